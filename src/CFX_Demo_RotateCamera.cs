@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class CFX_Demo_RotateCamera : MonoBehaviour
+{
+    public Transform rotationCenter;
+    public float speed = 30f;
+    /// <summary>
+    /// Static, so one flag pauses or resumes every instance.
+    /// </summary>
+    public static bool rotating = true;
+
+
+    // Update is called once per frame
+    void Update ()
+    {
+        if (rotating)
+            transform.RotateAround(rotationCenter.position, Vector3.up, speed * Time.deltaTime);
+
+    }
+}

@@ -1,0 +1,20 @@
+/// <summary>
+/// Screen identifiers; NUM stays last and counts the real entries after NONE.
+/// </summary>
+public enum ScreenID
+{
+	NONE = 0,
+	START_SCREEN,
+	GAMEPLAY_SCREEN,
+	SHOP_SCREEN,
+	CHALLENGES_SCREEN,
+	ENDLESS_CUP_SELECTION_SCREEN,
+	CHALLENGES_MAP_SCREEN,
+	XP_REWARD_SCREEN,
+	RESULT_SCREEN,
+	MULTIPLAYER_LOBBY,
+	MULTIPLAYER_GAMEPLAY_SCREEN,
+	MULTIPLAYER_GAMEOVER_SCREEN,
+	
+	NUM
+}
