@@ -27,7 +27,7 @@ public class CarRotator : MonoBehaviour
     private void Update()
     {
         var delta = Utils.UnwrapAngle(travelDirection - m_angle) ;
-        var force = (-m_springStrength * delta) ;
+        var force = (m_springStrength * delta) ;
         var damping = m_damping * m_rotationalVelocity ;
         var A = (force - damping) ;
         var I = A / MASS ;

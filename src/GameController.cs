@@ -175,7 +175,7 @@ public class GameController : MonoSingleton<GameController>
 	
 		SetCurrentCarLivery();
 		
-		GameScreenManager.ReplaceScreen(GameScreenManager.ScreenID.START_SCREEN);
+		UI.ScreenManager.Instance.ReplaceScreen(ScreenID.START_SCREEN);
 		
 		m_cameraAnimator.Play("pre-race", -1, 0f);
 

@@ -15,7 +15,7 @@ public class GameManager : MonoSingleton<GameManager> {
 
         Debug.Log("GameManager Init");
         ScreenManager.Instance.SetRootCanvas(m_canvas);
-        GameScreenManager.PushScreen(GameScreenManager.ScreenID.START_SCREEN);
+        ScreenManager.Instance.PushScreen(ScreenID.START_SCREEN);
     }
 
     #region Level

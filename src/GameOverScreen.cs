@@ -6,6 +6,6 @@ public class GameOverScreen : UI.Screen
 	public void ResetGame()
 	{
 		// Goes back to the start screen rather than straight into play.
-		GameScreenManager.ReplaceScreen(GameScreenManager.ScreenID.START_SCREEN);
+		UI.ScreenManager.Instance.ReplaceScreen(ScreenID.START_SCREEN);
 	}
 }

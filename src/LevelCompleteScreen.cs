@@ -6,6 +6,6 @@ public class LevelCompleteScreen : UI.Screen
 	public void ResetGame()
 	{
 		// Always leads back to the start screen, as the game-over screen does.
-		GameScreenManager.ReplaceScreen(GameScreenManager.ScreenID.START_SCREEN);
+		UI.ScreenManager.Instance.ReplaceScreen(ScreenID.START_SCREEN);
 	}
 }

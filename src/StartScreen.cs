@@ -27,6 +27,6 @@ public class StartScreen : UI.Screen
 		// Listeners hear the start before the gameplay screen is swapped in.
 		GameplayEvents.SendGameStartedEvent();
 
-		GameScreenManager.ReplaceScreen(GameScreenManager.ScreenID.GAMEPLAY_SCREEN);
+		UI.ScreenManager.Instance.ReplaceScreen(ScreenID.GAMEPLAY_SCREEN);
 	}
 }
