@@ -130,7 +130,7 @@ public class Car : MonoBehaviour
         {
             GrabPole(track.GetNextCurvedSection(m_section));
         }
-        else if (!touching && m_curve != null && !m_finished)
+        else if (!touching && m_curve != null)
         {
             LetGo(track);
         }

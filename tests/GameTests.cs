@@ -79,6 +79,9 @@ public class GameTests : SceneTest
         Transform rightHand = GameScene.Find(Scene.Car, "RightHand").transform;
         Assert.True(Flat(rightHand.position, FIRST_POLE) < 1.0f);
         Assert.Equal(GameController.CAR_ANIM_GRAB_RIGHT, GameScene.Find(Scene.Car, "Driver").GetComponent<Animator>().currentStateName);
+        // The hand hit the pole 0.2 s after the grab and set it wobbling.
+        Transform pole = Object.FindObjectsOfType<Pole>()[0].transform;
+        Assert.True(pole.eulerAngles.magnitude > 1.0f);
 
         Touch(false);
         Vector3 a = CarPosition;
@@ -87,6 +90,7 @@ public class GameTests : SceneTest
         Wait(0.2f);
         Assert.Equal(0.0f, Vector3.Cross((b - a).normalized, (CarPosition - b).normalized).magnitude, 3);
         Assert.True(Flat(CarPosition, FIRST_POLE) > grabDistance);
+        Assert.Equal(Vector3.zero, pole.eulerAngles);
     }
 
     [Fact]
