@@ -72,7 +72,6 @@ namespace UnityEngine
             s_objects.Clear();
             s_behaviours.Clear();
             s_destroyQueue.Clear();
-            Input.SetMouseButton(false);
         }
 
         internal static T[] FindObjectsOfType<T>() where T : Component
