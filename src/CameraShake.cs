@@ -26,8 +26,11 @@ public class CameraShake : MonoBehaviour {
         this.intensity = intensity;
         this.timeLeft = duration;
         totalTime = duration;
-        // The current local position becomes the rest point that the shake returns to.
-        m_startPos = transform.localPosition;
+        // The current local position becomes the rest point that the shake returns to; a shake
+        // still running keeps the rest point it started from.
+        if (!m_shaking) {
+            m_startPos = transform.localPosition;
+        }
         m_shaking = true;
     }
 

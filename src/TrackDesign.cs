@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 [CreateAssetMenu(fileName = "New TrackDesign", menuName = ("TrackDesign"))]
-public class TrackDesign
+public class TrackDesign : ScriptableObject
 {
     public float m_carSpeed = 12f;
     public List<TrackSectionDef> trackData = new List<TrackSectionDef>();

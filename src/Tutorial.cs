@@ -12,11 +12,20 @@ public class Tutorial : MonoBehaviour {
 	// Use this for initialization
 	void Start()
 	{
-		// Handlers are added here and never removed in this class.
+		// Handlers are added here and removed in OnDestroy, so the static events never call into a
+		// destroyed tutorial.
 		GameplayEvents.TutorialShowTouchToTurn += ShowTouchToTurn;
 		GameplayEvents.TutorialKeepHolding += ShowKeepHolding;
 		GameplayEvents.TutorialReleaseNow += ShowReleaseNow;
 		GameplayEvents.TutorialClearAll += ClearAll;
+	}
+
+	private void OnDestroy()
+	{
+		GameplayEvents.TutorialShowTouchToTurn -= ShowTouchToTurn;
+		GameplayEvents.TutorialKeepHolding -= ShowKeepHolding;
+		GameplayEvents.TutorialReleaseNow -= ShowReleaseNow;
+		GameplayEvents.TutorialClearAll -= ClearAll;
 	}
 
 	private void ShowTouchToTurn()

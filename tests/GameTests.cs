@@ -197,6 +197,8 @@ public class GameTests : SceneTest
     [Fact]
     public void TheTutorialPromptsShowAndClearInOrderRoundACurve()
     {
+        // A reload destroys the first scene's tutorial, which must no longer answer the events.
+        Load(0, 0);
         PressPlayAndCountDown();
         Wait(1.0f);
         Assert.Equal(new string[0], Prompts());

@@ -28,6 +28,10 @@ namespace UnityEngine
         public string menuName { get; set; }
     }
 
+    public class ScriptableObject : Object
+    {
+    }
+
     public class Mesh : Object
     {
         public Vector3[] vertices;

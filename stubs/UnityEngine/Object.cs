@@ -69,6 +69,16 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Thrown, as by the engine, when a destroyed object is used.
+    /// </summary>
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
+        }
+    }
+
     public sealed class GameObject : Object
     {
         internal readonly List<Component> m_components = new List<Component>();
@@ -106,6 +116,10 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            if (m_destroyed)
+            {
+                throw new MissingReferenceException("The GameObject '" + name + "' has been destroyed but is still being accessed.");
+            }
             if (m_activeSelf == value)
             {
                 return;
