@@ -288,10 +288,10 @@ public class TrackGenerator : MonoSingleton<TrackGenerator>
         trackSegment.curvature = curvature;
         trackSegment.numSegments = numSegments;
 
-        float radiansPerMetre = curvature * (float)(System.Math.PI / 180.0); //curvature is in degrees, radiusPerMetre gives, for a unit change in distance along the track how many radians change in the direction
+        float turnInRadians = curvature * Mathf.Deg2Rad; //curvature is in degrees, turnInRadians gives how many radians the direction changes over the whole section
         // For a straight curvature is zero, so radius becomes infinite; it is only used on the
         // curved branch below.
-        float radius = length / radiansPerMetre;
+        float radius = length / turnInRadians;
         trackSegment.radius = Mathf.Abs(radius);
         //Find the relative position of the centre of rotation of this part of the track (towards the positive X direction is straight ahead) and move it to this direction. 
         var tentativeRotationFocus = new Vector3(radius * Mathf.Cos(m_direction), 0, radius * -Mathf.Sin(m_direction));
@@ -299,8 +299,7 @@ public class TrackGenerator : MonoSingleton<TrackGenerator>
 
         trackSegment.startPos = m_trackMiddlePos;
         trackSegment.startAngle = m_direction; //the angle from the centre of the rotation to the start position of the track segment
-        // Direction turns by the full section turn, not per metre despite the name.
-        m_direction = m_direction + radiansPerMetre; //the angle from the starting position angle to the end position angle
+        m_direction = m_direction + turnInRadians; //the angle from the starting position angle to the end position angle
         trackSegment.endAngle = m_direction;
         trackSegment.UnwrapStartEndAngles(); //keeps startAngle in the range 0 to TWOPI, shifting endAngle by the same amount
 
@@ -339,7 +338,7 @@ public class TrackGenerator : MonoSingleton<TrackGenerator>
         m_trackMiddlePos = trackSection.startPos;
         m_direction = trackSection.startAngle;
 
-        float radiansPerMetre = trackSection.curvature * (float)(System.Math.PI / 180.0); //curvature is in degrees, radiusPerMetre gives, for a unit change in distance along the track how many radians change in the direction
+        float turnInRadians = trackSection.curvature * Mathf.Deg2Rad; //curvature is in degrees, turnInRadians gives how many radians the direction changes over the whole section
 
         bool isCurved = (trackSection.curvature != 0.0f); //Straights are curvature 0.
 
@@ -355,7 +354,7 @@ public class TrackGenerator : MonoSingleton<TrackGenerator>
             p.SetHeight(tallest);
             trackSection.SetPole(p);
         }
-        float segmentCurvatureAngle = radiansPerMetre / trackSection.numSegments;
+        float segmentCurvatureAngle = turnInRadians / trackSection.numSegments;
 
         float trackSegmentLength = trackSection.length / trackSection.numSegments;
 
@@ -551,7 +550,7 @@ public class TrackSectionData
 
     public Pole pole = null;
 
-    public const float TWOPI = 2.0f * (float)System.Math.PI;
+    public const float TWOPI = 2.0f * Mathf.PI;
 
     /// <summary>
     /// Vertical tolerance so a section only claims the car near its height, keeping stacked or
