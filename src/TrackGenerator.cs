@@ -76,21 +76,21 @@ public class TrackGenerator : MonoSingleton<TrackGenerator>
             }
             GenerateVertices(trackSection);
             Mesh mesh = BuildMesh();
-            TrackSection gameObject = CreateTrackSectionGameObject(mesh);
+            TrackSection trackSectionObject = CreateTrackSectionGameObject(mesh);
 
             if (i == m_trackSections.Count - 1)
             {
-                gameObject.SetMaterial(m_endSectionMaterial, m_endSectionMaterial);
+                trackSectionObject.SetMaterial(m_endSectionMaterial, m_endSectionMaterial);
             }
             else
             {
-                gameObject.SetMaterial(LiveryManager.Instance.GetTrackMaterial(), LiveryManager.Instance.GetTransparentTrackMaterial());
+                trackSectionObject.SetMaterial(LiveryManager.Instance.GetTrackMaterial(), LiveryManager.Instance.GetTransparentTrackMaterial());
             }
         }
 
         // Passing null matches no section, so this sums the lengths of every section except the
         // first lead-in and the last.
-        m_trackLength = Instance.TrackDistancePriorToSection(null);
+        m_trackLength = TrackDistancePriorToSection(null);
     }
 
     private void ResetTrackBuildingProgress()
@@ -440,13 +440,13 @@ public class TrackGenerator : MonoSingleton<TrackGenerator>
             // pair in this row to the same pair in the next row.
             for (int l = 0; l < 5; l += 2)
             {
-                int vi = f * 6 + l;
+                int vi = f * NUM_VERTICES_PER_ROW + l;
                 triangles[ind] = vi;
-                triangles[ind + 1] = vi + 6;
+                triangles[ind + 1] = vi + NUM_VERTICES_PER_ROW;
                 triangles[ind + 2] = vi + 1;
 
-                triangles[ind + 3] = vi + 6;
-                triangles[ind + 4] = vi + 6 + 1;
+                triangles[ind + 3] = vi + NUM_VERTICES_PER_ROW;
+                triangles[ind + 4] = vi + NUM_VERTICES_PER_ROW + 1;
                 triangles[ind + 5] = vi + 1;
                 ind = ind + 6;
             }
@@ -761,7 +761,7 @@ public class TrackSectionData
             float d2 = angle - endAngle;
             if (d1 * d2 <= 0.0f)
             {
-                p = this.GetPForAngle(angle, point);
+                p = GetPForAngle(angle, point);
                 return true;
             }
             float newIncrement = 0.0f;
