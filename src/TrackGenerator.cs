@@ -588,8 +588,8 @@ public class TrackSectionData
         //Compress the point in the direction of the track (effectively, rotate so we are checking on an axis aligned bounding box) don't need the vertical direction as loop over sections just finds closests and that's by distance from centre line.
         point.y = 0;
         Vector3 pointAlongNormalised = (endPos - startPos).normalized;
-        Vector3 point2 = point - startPos;
-        float distanceAlongCentreLine = Vector3.Dot(point2, pointAlongNormalised);
+        Vector3 fromStart = point - startPos;
+        float distanceAlongCentreLine = Vector3.Dot(fromStart, pointAlongNormalised);
         if (distanceAlongCentreLine < 0 || distanceAlongCentreLine > length)
         {
             //if test fails, the point is too far behind the start of the straight, or in front of the end
@@ -600,9 +600,9 @@ public class TrackSectionData
 
         // Unit vector perpendicular to the centre line in the horizontal plane, so the dot product
         // gives the signed sideways offset.
-        Vector3 pointAlongCentreLineNormalised = new Vector3(-pointAlongNormalised.z, 0, pointAlongNormalised.x);
-        float distanceFromCurve = Vector3.Dot(point2, pointAlongCentreLineNormalised);
-        float d = Mathf.Abs(distanceFromCurve);
+        Vector3 acrossCentreLineNormalised = new Vector3(-pointAlongNormalised.z, 0, pointAlongNormalised.x);
+        float distanceFromCentreLine = Vector3.Dot(fromStart, acrossCentreLineNormalised);
+        float d = Mathf.Abs(distanceFromCentreLine);
         float percLength = distanceAlongCentreLine / length;
         // Width is interpolated along the straight so tapering sections test against the local
         // half-width.
@@ -614,8 +614,8 @@ public class TrackSectionData
     private float DistanceAlongStraight(Vector3 point)
     {
         Vector3 pointAlongNormalised = (endPos - startPos).normalized;
-        Vector3 point2 = point - startPos;
-        float distanceAlongCentreLine = Vector3.Dot(point2, pointAlongNormalised);
+        Vector3 fromStart = point - startPos;
+        float distanceAlongCentreLine = Vector3.Dot(fromStart, pointAlongNormalised);
         return distanceAlongCentreLine;
     }
 
