@@ -80,7 +80,6 @@ public class Ragdoll : MonoBehaviour {
     public void DetachHand() {
         if (m_fixedHand != HandSide.NONE) {
             m_hands[(int)m_fixedHand].localPosition = m_originalHandPositions[(int)m_fixedHand];
-            m_hands[(int)m_fixedHand].localPosition = m_originalHandPositions[(int)m_fixedHand];
         }
         
         m_fixedHand = HandSide.NONE; 
@@ -90,11 +89,11 @@ public class Ragdoll : MonoBehaviour {
 
         float ragdollRotationTarget = 0;
         float handBodyRotation = 0;
-        Vector3 poleContactPont = m_handHoldingPoint;
+        Vector3 poleContactPoint = m_handHoldingPoint;
 
         if (m_fixedHand != HandSide.NONE) {
 
-            Vector3 delta = poleContactPont - transform.position;
+            Vector3 delta = poleContactPoint - transform.position;
             // Yaw from body to pole, flipped by a half turn for the left hand. Example: delta
             // (-1,0,0) gives Atan2(0,1)+PI, which is 180°, or 360° for the left hand.
             float angle = Mathf.Atan2(delta.z, -delta.x) + Mathf.PI;
@@ -124,7 +123,7 @@ public class Ragdoll : MonoBehaviour {
 
             if (m_time >= m_handTravelDuration && m_handHasHitPole == false) {
                 m_handHasHitPole = true;
-                Vector3 polePushDirection = (poleContactPont - transform.position);
+                Vector3 polePushDirection = (poleContactPoint - transform.position);
                 m_pole.Vibrate(polePushDirection.normalized);
                 SimpleSoundManager.PlayEffect(SoundList.Instance.HandHitsPole);
             }
@@ -133,7 +132,7 @@ public class Ragdoll : MonoBehaviour {
             float handTravelAlpha = m_handTravelCurveX.Evaluate(m_time / m_handTravelDuration);
 
             // Keeps the target at the hand parent's height, so the hand travels level.
-            poleContactPont.y = m_hands[(int)m_fixedHand].parent.position.y;
+            poleContactPoint.y = m_hands[(int)m_fixedHand].parent.position.y;
 
             // Elbow offset mirrored per hand: 0.5 to the side, 0.2 back, then rotated by the body
             // yaw.
@@ -141,7 +140,7 @@ public class Ragdoll : MonoBehaviour {
 
             Quaternion handRotation = Quaternion.AngleAxis(handBodyRotation, Vector3.up);
 
-            Vector3 handTarget = poleContactPont + handRotation * elbowOffset;
+            Vector3 handTarget = poleContactPoint + handRotation * elbowOffset;
 
             // Each frame blends from the parent again, so alpha alone sets how far the hand has
             // travelled.
