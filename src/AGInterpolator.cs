@@ -34,11 +34,11 @@ public class AGInterpolator {
 
         float distance = destination - m_position;
 
-        // accDstance is the time to brake the current velocity to zero, and accTravel is the
+        // accTime is the time to brake the current velocity to zero, and accTravel is the
         // distance covered meanwhile. Example: v=4, a=2 gives 2 s and 4 units. acceleration must
         // be nonzero.
-        float accDstance = Mathf.Abs(m_velocity / acceleration);
-        float accTravel = 0.5f * m_velocity * accDstance;
+        float accTime = Mathf.Abs(m_velocity / acceleration);
+        float accTravel = 0.5f * m_velocity * accTime;
 
         // When the destination lies nearer than the braking travel, the move starts by
         // accelerating negatively.
@@ -54,13 +54,13 @@ public class AGInterpolator {
             float time2 = (-m_velocity - Mathf.Sqrt(m_velocity * m_velocity + m_currentAcceleration * restTravel)) / m_currentAcceleration;
             // Takes the positive root as the time before acceleration reverses.
             m_reverseAccelerationTime = time1 > 0 ? time1 : time2;
-            m_totalMoveTime = m_reverseAccelerationTime * 2 + accDstance;
+            m_totalMoveTime = m_reverseAccelerationTime * 2 + accTime;
         } else {
             float restTravel = distance - accTravel;
             float time1 = Mathf.Sqrt(m_currentAcceleration * restTravel) / m_currentAcceleration;
             float time2 = -Mathf.Sqrt(m_currentAcceleration * restTravel) / m_currentAcceleration;
             float time = time1 > 0 ? time1 : time2;
-            m_totalMoveTime = time * 2 + accDstance;
+            m_totalMoveTime = time * 2 + accTime;
             m_reverseAccelerationTime = m_totalMoveTime - time;
         }
     }
@@ -75,13 +75,13 @@ public class AGInterpolator {
 
         // Splits the step into equal Euler substeps. Position advances with the velocity from
         // before each substep.
-        float it = deltaTime / iterations;
+        float stepTime = deltaTime / iterations;
         for (int i = 0; i < iterations; ++i) {
             if (m_moving) {
-                m_position += m_velocity * it;
-                m_velocity += m_currentAcceleration * it;
+                m_position += m_velocity * stepTime;
+                m_velocity += m_currentAcceleration * stepTime;
 
-                m_time += it;
+                m_time += stepTime;
 
                 // The flip happens once. The stop check runs only on later substeps, and stopping
                 // zeroes velocity without snapping to m_destination.
