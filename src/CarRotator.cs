@@ -29,9 +29,9 @@ public class CarRotator : MonoBehaviour
         var delta = Utils.UnwrapAngle(travelDirection - m_angle) ;
         var force = (m_springStrength * delta) ;
         var damping = m_damping * m_rotationalVelocity ;
-        var A = (force - damping) ;
-        var I = A / MASS ;
-        m_rotationalVelocity += I * Time.deltaTime ;
+        var netForce = (force - damping) ;
+        var acceleration = netForce / MASS ;
+        m_rotationalVelocity += acceleration * Time.deltaTime ;
         m_angle += m_rotationalVelocity * Time.deltaTime ;
         // m_angle is in radians, so it is converted to degrees. The 90 is a fixed yaw offset, so
         // an angle of 0 gives a yaw of 90°.

@@ -60,7 +60,7 @@ public class LiveryManager : MonoSingleton<LiveryManager>
 
     public void SetCarLivery(int liveryIndex, Car car)
     {
-        var cp = car.gameObject.GetComponent<CarCosmetics>();
-        cp.SetLivery(liveryIndex);
+        var cosmetics = car.gameObject.GetComponent<CarCosmetics>();
+        cosmetics.SetLivery(liveryIndex);
     }
 }
