@@ -4,7 +4,7 @@ using DradaVia.Utils;
 public static class Utils
 {
 	/// <summary>
-	/// Representative angle in the range -180 to ( 180 - a small calue)
+	/// Representative angle in the range -π to ( π - a small value)
 	/// </summary>
 	/// <returns>The angle.</returns>
 	/// <param name="angle">Angle.</param>
